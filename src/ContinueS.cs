@@ -34,9 +34,7 @@ public class ContinueS : UIAnim
         {
             timerCurr -= Time.deltaTime;
 
-            // The "#" format prints an empty string once the value rounds to 0, so the last half
-            // second shows "()".
-            uiT.text = "CONTINUE WITH WATCH VIDEO?.. (" + timerCurr.ToString("#") + ")";
+            uiT.text = "CONTINUE WITH WATCH VIDEO?.. (" + timerCurr.ToString("0") + ")";
 
             if (timerCurr <= 0)
             {

@@ -148,6 +148,7 @@ public class EnemyManagerS : MonoBehaviour
             {
                 transform.GetChild(i).gameObject.SetActive(false);
                 enemyCurr--;
+                totalEnHide++;
 
                 if (gameS.timerEnemy > 0.5f && totalEnHide % 2 == 0)
                 {
