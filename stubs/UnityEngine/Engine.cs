@@ -196,7 +196,7 @@ namespace UnityEngine
     }
 
     public enum KeyCode { A, D, W, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
