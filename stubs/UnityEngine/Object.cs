@@ -20,14 +20,15 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             copy.transform.localPosition = position;
             copy.transform.localEulerAngles = rotation.euler;
-            foreach (object baru in new List<object>(peta.Values))
+            foreach (object baru in peta.Values)
             {
-                for (System.Type t = baru.GetType(); baru is Component && t != typeof(Object); t = t.BaseType)
+                if (!(baru is Component) || baru is Transform) continue;
+                for (System.Type t = baru.GetType(); t != typeof(Object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object isi = f.GetValue(baru);
-                        if (isi != null && !(baru is Transform) && peta.TryGetValue(isi, out object ganti)) f.SetValue(baru, ganti);
+                        if (isi != null && peta.TryGetValue(isi, out object ganti)) f.SetValue(baru, ganti);
                     }
                 }
             }
