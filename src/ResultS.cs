@@ -52,7 +52,7 @@ public class ResultS : UIAnim
                 tempVal++;
                 SoundManager.instance.PlayAudioSFX("Count");
             }
-            killT.text = "😈: " + currKill;
+            killT.text = "😈: " + gameS.killCurr;
             scoreT.text = "Score: " + currScore;
         }        
     }
@@ -143,7 +143,7 @@ public class ResultS : UIAnim
                 // Clearing stage 8 of the furthest unlocked level unlocks the next level, capped
                 // at 3. Clearing a level's furthest reached stage moves it on by one. Replaying an
                 // earlier stage changes no progress.
-                if (GlobalVarS.stageKe[GlobalVarS.LevelKeCurr] == 8 
+                if (GlobalVarS.stageKe[GlobalVarS.LevelKeCurr] == 8 && GlobalVarS.stageKeCurr == 8
                     && GlobalVarS.LevelKeCurr == GlobalVarS.LevelKe)
                 {
                     if (GlobalVarS.LevelKe < 3)

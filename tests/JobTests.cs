@@ -387,6 +387,7 @@ public class JobTests
         Assert.Equal(2, gameS.killCurr);
         int skor = gameS.coinCurr + gameS.killCurr * 10 + (int)gameS.jarakCurr;
         Assert.Equal("Score: " + skor, Get<Text>("scoreT").text);
+        Assert.Equal("😈: 2", Get<Text>("killT").text);
         Assert.Equal("GAME OVER!", Get<Text>("resultT").text);
 
         Cmd("send canvasResult klikHome", "wait 0.1");

@@ -14,6 +14,7 @@ public class RuleTests
     [InlineData("", 0, 0, 3, true, "FAILED!", 0, 0)]
     [InlineData("", 0, 0, 2, false, "NOT COMPLETE!", 0, 0)]
     [InlineData("LevelKe=1 stageKe1=8", 1, 8, 45, false, "COMPLETE!", 2, 8)]
+    [InlineData("stageKe0=8", 0, 0, 3, false, "COMPLETE!", 0, 8)]
     [InlineData("LevelKe=3 stageKe3=8", 3, 8, 65, false, "COMPLETE!", 3, 8)]
     public void KelarAnimKillUnlocksProgress(string prefs, int level, int stage, int kill, bool mati, string hasil, int levelKe, int stageKe)
     {
