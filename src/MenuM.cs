@@ -20,7 +20,7 @@ public class MenuM : MonoBehaviour
         }
 
         // The banner is hidden here.
-        AppAdvisory.Ads.AdsManager.Instance.HideBanner();
+        AppAdvisory.Ads.AdsManager.instance.HideBanner();
     }
 
     // Update is called once per frame

@@ -8,7 +8,6 @@ namespace AppAdvisory.Ads
     public class AdsManager
     {
         public static AdsManager instance = new AdsManager();
-        public static AdsManager Instance => instance;
 
         public void ShowBanner() => Debug.Log("Ads: ShowBanner");
         public void HideBanner() => Debug.Log("Ads: HideBanner");
