@@ -44,7 +44,6 @@ public class EnemyManagerS : MonoBehaviour
     //---Create Enemy
     public void CreateEnemy(Transform enemyCont)
     {
-        int ran = 0;
         int ranEn = 0;
         GameObject objEn = null;
 
@@ -105,7 +104,7 @@ public class EnemyManagerS : MonoBehaviour
                 }
             }
 
-            objEn.transform.SetParent(enemyCont.transform);
+            objEn.transform.SetParent(enemyCont);
             objEn.SetActive(false);
         }
     }

@@ -115,7 +115,6 @@ public class GameS : MonoBehaviour
     {
         int ran = Random.Range(0, 5);
         Color col;
-        col = new Color();
 
         if (ran < 2)
         {

@@ -40,7 +40,6 @@ public class PlayerContS : MonoBehaviour
         isDead = false;
 
         //---save posisi awal hero
-        posCharAwal = new Vector3();
         posCharAwal = transform.position;
 
         gameS = GameObject.FindGameObjectWithTag("GM").GetComponent<GameS>();
