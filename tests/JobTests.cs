@@ -5,12 +5,12 @@ using Xunit;
 using static Jalan;
 
 /// <summary>
-/// One test a job, numbered as in DESIGN.md section 5.
+/// One test a job.
 /// </summary>
 public class JobTests
 {
     [Fact]
-    public void Job01_SplashLoadsProgressAndOpensMenu()
+    public void SplashLoadsProgressAndOpensMenu()
     {
         Mulai("totalCoin=50 LevelKe=2");
         Cmd("wait 1");
@@ -26,7 +26,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_TitleToMenuAndBackFromGameOpensMenu()
+    public void TitleToMenuAndBackFromGameOpensMenu()
     {
         KeMenu();
         MenuM menuM = Get<MenuM>("MenuM");
@@ -42,7 +42,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_MenuShowsProgress()
+    public void MenuShowsProgress()
     {
         KeMenu("starCurr=3 totalCoin=12 totalKill=4 totalDie=2 priceStar=55 LevelKe=1 LevelHero=4");
         MenuS menuS = Get<MenuS>("menuCanvas");
@@ -62,7 +62,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ChooseOnlyUnlockedLevel()
+    public void ChooseOnlyUnlockedLevel()
     {
         KeMenu("LevelKe=1");
         MenuS menuS = Get<MenuS>("menuCanvas");
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_UpgradeSpendsCoinsAndRaisesPrice()
+    public void UpgradeSpendsCoinsAndRaisesPrice()
     {
         KeMenu("totalCoin=40");
         Cmd("send menuCanvas klikUpgrade");
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_StoryStageStartsGameWithTargets()
+    public void StoryStageStartsGameWithTargets()
     {
         KeMenu("stageKe0=2");
         Cmd("send menuCanvas klikStage");
@@ -114,7 +114,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_SurvivalLockedOrStarted()
+    public void SurvivalLockedOrStarted()
     {
         KeMenu("LevelKe=3 stageKe3=8");
         Cmd("send menuCanvas klikSurvival");
@@ -127,7 +127,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_CreditsOpenAndBack()
+    public void CreditsOpenAndBack()
     {
         KeMenu();
         Cmd("send MenuM showCredit", "wait 0.5");
@@ -139,7 +139,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_ExitAsksThenQuits()
+    public void ExitAsksThenQuits()
     {
         Mulai();
         Cmd("wait 2.1", "key Escape");
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_BackClosesTopmostPanel()
+    public void BackClosesTopmostPanel()
     {
         KeMenu();
         MenuM menuM = Get<MenuM>("MenuM");
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_InfoPanelShowsMessage()
+    public void InfoPanelShowsMessage()
     {
         KeMenu();
         Cmd("send MenuM showInfo Hello hero");
@@ -185,7 +185,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_MenuBackgroundRunsAndScrolls()
+    public void MenuBackgroundRunsAndScrolls()
     {
         KeMenu();
         Transform hero = GameObject.Find("menuAnim").transform.GetChild(0);
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_GameStarts()
+    public void GameStarts()
     {
         KeGame(1, 0, "LevelKe=1");
         GameS gm = gameS;
@@ -225,7 +225,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_RunningMovesOn()
+    public void RunningMovesOn()
     {
         KeGame();
         GameS gm = gameS;
@@ -246,7 +246,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_ControlsJumpAndAttack()
+    public void ControlsJumpAndAttack()
     {
         KeGame();
         Transform hero = gameS.hero.transform;
@@ -270,7 +270,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_AttackKillsEnemyThatMayChase()
+    public void AttackKillsEnemyThatMayChase()
     {
         KeGame(0, 0, "LevelKe=3");
         TungguEnemy();
@@ -294,7 +294,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_HitByEnemyDies()
+    public void HitByEnemyDies()
     {
         KeGame();
         TungguEnemy();
@@ -309,7 +309,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_ContinueAfterVideo()
+    public void ContinueAfterVideo()
     {
         KeGame();
         TungguEnemy();
@@ -328,7 +328,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_PauseResumeRestartHome()
+    public void PauseResumeRestartHome()
     {
         KeGame();
         Cmd("wait 3.1", "key Escape", "wait 1");
@@ -351,7 +351,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_StoryResultUnlocksNextStage()
+    public void StoryResultUnlocksNextStage()
     {
         KeGame();
         Bunuh();
@@ -376,7 +376,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_SurvivalResultScore()
+    public void SurvivalResultScore()
     {
         KeMenu("LevelKe=3 stageKe3=8");
         Cmd("send menuCanvas klikLevel 3", "send menuCanvas klikSurvival", "wait 0.1");
